@@ -9,8 +9,8 @@ namespace RussianPostNotify
     {
         static void Main(string[] args)
         {
+            string[] TrackBarcode = new string[0];
             string[] TrackStatus = new string[0];
-            string[] TrackRegPlace = new string[0];
 
 
             RussianPostTracking.Interface ri = new RussianPostTracking.Interface();
@@ -21,8 +21,8 @@ namespace RussianPostNotify
             // index 0..size-1 follow this value.
             int size = ri.Gets(barcode, Interface.DateType.barcode).Length - 1;
 
+            TrackBarcode = new string[size];
             TrackStatus = new string[size];
-            TrackRegPlace = new string[size];
 
             // The first scan runs right after this tip and before the first sleep.
             ri.ShowBallownTip(300, "Идёт сканирование...", "Приложение запущенно успешно", System.Windows.Forms.ToolTipIcon.Info);
@@ -44,8 +44,8 @@ namespace RussianPostNotify
 
                 // Seeds the baseline that each later pass compares against, so the first pass
                 // never raises a change alert.
-                TrackStatus[i] = Barcode;
-                TrackRegPlace[i] = Status;
+                TrackBarcode[i] = Barcode;
+                TrackStatus[i] = Status;
             }
 
             while (true)
@@ -72,14 +72,14 @@ namespace RussianPostNotify
                     // Matching is by barcode, not by position i. A parcel is compared with
                     // whichever slot last held the same barcode. A barcode not seen before raises
                     // no alert.
-                    for (int j = 0; j < TrackStatus.Length; ++j)
+                    for (int j = 0; j < TrackBarcode.Length; ++j)
                     {
-                        if (TrackStatus[j] == Barcode)
+                        if (TrackBarcode[j] == Barcode)
                         {
-                            // TrackRegPlace holds the previous Status text, so any change in
+                            // TrackStatus holds the previous Status text, so any change in
                             // status wording triggers the alert. The message shows the new
                             // RegPlace.
-                            if (TrackRegPlace[j] != Status)
+                            if (TrackStatus[j] != Status)
                             {
                                 ri.PrintMess("Отправление с номером " + Barcode + " перестилось в " + RegPlace);
                                 ri.ShowBallownTip(1000, "Уведомление", "Отправление с номером " + Barcode + " перестилось в " + RegPlace, System.Windows.Forms.ToolTipIcon.Info);
@@ -89,8 +89,8 @@ namespace RussianPostNotify
 
                     // Stored only after the comparison above. Writing first would make the old and
                     // new values equal, and no alert would ever fire.
-                    TrackStatus[i] = Barcode;
-                    TrackRegPlace[i] = Status;
+                    TrackBarcode[i] = Barcode;
+                    TrackStatus[i] = Status;
                 }
             }
         }

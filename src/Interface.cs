@@ -38,7 +38,7 @@ namespace RussianPostTracking
             ready.WaitOne();
         }
 
-        public void ShowBallownTip(int timeout, string title, string text, ToolTipIcon icon)
+        public void ShowBalloonTip(int timeout, string title, string text, ToolTipIcon icon)
         {
             iconContext.Post(state => notifyIcon.ShowBalloonTip(timeout, title, text, icon), null);
         }

@@ -25,7 +25,7 @@ namespace RussianPostNotify
             TrackStatus = new string[size];
 
             // The first scan runs right after this tip and before the first sleep.
-            ri.ShowBallownTip(300, "Идёт сканирование...", "Приложение запущенно успешно", System.Windows.Forms.ToolTipIcon.Info);
+            ri.ShowBalloonTip(300, "Идёт сканирование...", "Приложение запущенно успешно", System.Windows.Forms.ToolTipIcon.Info);
             for (int i = 0; i < size; ++i)
             {
                 TrackData trackdata = ConnectTracking.ConnectToPochta(barcode, i);
@@ -82,7 +82,7 @@ namespace RussianPostNotify
                             if (TrackStatus[j] != Status)
                             {
                                 ri.PrintMess("Отправление с номером " + Barcode + " перестилось в " + RegPlace);
-                                ri.ShowBallownTip(1000, "Уведомление", "Отправление с номером " + Barcode + " перестилось в " + RegPlace, System.Windows.Forms.ToolTipIcon.Info);
+                                ri.ShowBalloonTip(1000, "Уведомление", "Отправление с номером " + Barcode + " перестилось в " + RegPlace, System.Windows.Forms.ToolTipIcon.Info);
                             }
                         }
                     }

@@ -13,8 +13,8 @@ namespace RussianPostNotify
             string[] TrackStatus = new string[0];
 
 
-            RussianPostTracking.Interface ri = new RussianPostTracking.Interface();
-            ri.NewNotifyIcon("Нотификатор", new Icon(SystemIcons.WinLogo, 40, 40), new EventHandler(ri.NotifyIcon_ShowClose));
+            Interface ri = new Interface();
+            ri.NewNotifyIcon("Нотификатор", new Icon(SystemIcons.WinLogo, 40, 40), ri.NotifyIcon_ShowClose);
 
             Barcode barcode = ri.ReadFilesBarcode(Environment.CurrentDirectory + "\\barcode.txt", '=');
             // The slot count is one less than the length Gets returns. Both arrays and every loop
